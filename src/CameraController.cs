@@ -29,7 +29,7 @@ public class CameraController : MonoBehaviour
 
         void Start ()
     {
-        // Computes the world positions of the viewport's lower-left corner and centre.
+        // Sets the clamp offsets to half the view's world size, from the viewport's lower-left corner and centre.
         SetScreenClampOfset ();
     }
 
@@ -37,6 +37,8 @@ public class CameraController : MonoBehaviour
     {
         Vector3 zeroViewPoint = gameObject.GetComponent <Camera> ().ViewportToWorldPoint (new Vector2 ( 0, 0 ));
         Vector3 halfViewPoint = gameObject.GetComponent <Camera> ().ViewportToWorldPoint (new Vector2 ( 0.5f, 0.5f ));
+        xSetClamp = halfViewPoint.x - zeroViewPoint.x;
+        ySetClamp = halfViewPoint.y - zeroViewPoint.y;
     }
 
         void FixedUpdate ()
