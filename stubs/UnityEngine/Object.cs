@@ -39,9 +39,10 @@ namespace UnityEngine
             return Engine.Placed(clone, go);
         }
 
-        public static void Destroy(Object obj) => Engine.Destroy(obj as GameObject ?? ((Component)obj).gameObject);
+        /// <summary>At the end of the frame. The scripts destroy whole objects only.</summary>
+        public static void Destroy(Object obj) => Engine.Destroy((GameObject)obj);
 
-        public static void DontDestroyOnLoad(Object obj) => (obj as GameObject ?? ((Component)obj).gameObject).kept = true;
+        public static void DontDestroyOnLoad(Object obj) => ((GameObject)obj).kept = true;
 
         public static T FindObjectOfType<T>() where T : Object =>
             Engine.Live().SelectMany(go => go.components).OfType<T>().FirstOrDefault();
