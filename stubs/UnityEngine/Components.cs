@@ -95,7 +95,7 @@ namespace UnityEngine
         public Sprite sprite
         {
             get => current;
-            set { if (current != value) Engine.Log($"{name} sprite: {value?.name}"); current = value; }
+            set => Engine.Change(ref current, value, $"{name} sprite: {value?.name}");
         }
     }
 
@@ -117,7 +117,7 @@ namespace UnityEngine.UI
         public Sprite sprite
         {
             get => current;
-            set { if (current != value) Engine.Log($"{name} sprite: {value?.name}"); current = value; }
+            set => Engine.Change(ref current, value, $"{name} sprite: {value?.name}");
         }
     }
 
@@ -127,7 +127,7 @@ namespace UnityEngine.UI
         public string text
         {
             get => current;
-            set { if (current != value) Engine.Log($"{name}: {value}"); current = value; }
+            set => Engine.Change(ref current, value, $"{name}: {value}");
         }
     }
 

@@ -32,6 +32,13 @@ namespace UnityEngine
             Console.WriteLine(line);
         }
 
+        /// <summary>Sets a shown value and logs the line, unless it is set again to what it was.</summary>
+        internal static void Change<T>(ref T field, T value, string line)
+        {
+            if (!Equals(field, value)) Log(line);
+            field = value;
+        }
+
         /// <summary>Drops every object, routine and input, and sets the clock back to zero.</summary>
         public static void Reset()
         {
