@@ -83,7 +83,10 @@ namespace UnityEngine
 
         internal static void OnPointer(Action action) => pointer.Add(action);
 
-        internal static IEnumerable<GameObject> Live() => objects.Where(go => !go.destroyed && go.activeInHierarchy).ToList();
+        /// <summary>In the scene, not destroyed and active: found, updated and sent messages.</summary>
+        static bool IsLive(GameObject go) => !go.destroyed && !go.prefab && go.activeInHierarchy;
+
+        internal static IEnumerable<GameObject> Live() => objects.Where(IsLive).ToList();
 
         static IEnumerable<MonoBehaviour> Behaviours(GameObject go) => go.components.OfType<MonoBehaviour>().ToList();
 
@@ -100,7 +103,7 @@ namespace UnityEngine
         /// <summary>Sends a message to the behaviours of an active object, as Unity does.</summary>
         internal static void SendMessage(GameObject go, string method, params object[] args)
         {
-            if (go.destroyed || go.prefab || !go.activeInHierarchy) return;
+            if (!IsLive(go)) return;
             foreach (var b in Behaviours(go)) Send(b, method, args);
         }
 
@@ -116,7 +119,7 @@ namespace UnityEngine
 
         static void Awaken(GameObject go)
         {
-            if (go.destroyed || go.prefab || !go.activeInHierarchy) return;
+            if (!IsLive(go)) return;
             foreach (var b in Behaviours(go))
                 if (!b.awoken) { b.awoken = true; Send(b, "Awake"); }
         }
