@@ -67,13 +67,20 @@ public class DialogueManager : MonoBehaviour
             else
             {
                 currentShowedPhrase = visitor.Say();
-                // On the visitor's turn the closing words still come from the cook, and they are
-                // shown in the visitor's bubble.
                 CheckIfDialogueEnded();
-                visitorsText.text = currentShowedPhrase;
-                AudioManager.Instance.PlayVisitorPhrase();
-                visitorsSpeechBubble.SetActive(true);
-                cooksSpeechBubble.SetActive(false);
+                if (isDialogueAcitive)
+                {
+                    visitorsText.text = currentShowedPhrase;
+                    AudioManager.Instance.PlayVisitorPhrase();
+                }
+                else
+                {
+                    // The closing words are the cook's, so they go in the cook's bubble, in the cook's voice.
+                    cooksText.text = currentShowedPhrase;
+                    AudioManager.Instance.PlayCookPhrase();
+                }
+                visitorsSpeechBubble.SetActive(isDialogueAcitive);
+                cooksSpeechBubble.SetActive(!isDialogueAcitive);
                 isCooksTurn = true;
             }
         }

@@ -117,6 +117,14 @@ public class GameTests
         Assert.False(Shown("ShowedIngredients"));
         Play("click Next");
         Assert.Equal(2, Scene);
+
+        // Тейлз has one line, so the talk ends on his turn: the errand is still the cook's.
+        Storage.Instance.GameLevel = 2;
+        SceneManager.LoadScene(1);
+        Play("wait 1.1", "wait 2", "space", "wait 2.1", "space", "wait 2.1", "space");
+        Assert.Equal("Один момент! Соник, тащи мяту, ягоды и слизь.", Text("CookText"));
+        Assert.False(Shown("VisitorBubble"));
+        Assert.Equal(3, Logged("Cook plays speech"));
     }
 
     [Fact]
