@@ -84,7 +84,7 @@ namespace UnityEngine
         internal static void OnPointer(Action action) => pointer.Add(action);
 
         /// <summary>In the scene, not destroyed and active: found, updated and sent messages.</summary>
-        static bool IsLive(GameObject go) => !go.destroyed && !go.prefab && go.activeInHierarchy;
+        internal static bool IsLive(GameObject go) => !go.destroyed && !go.prefab && go.activeInHierarchy;
 
         internal static IEnumerable<GameObject> Live() => objects.Where(IsLive).ToList();
 
@@ -320,7 +320,7 @@ namespace UnityEngine.EventSystems
         public static void Click(GameObject go) => Engine.OnPointer(() =>
         {
             Engine.SendMessage(go, "OnMouseDown");
-            if (!go.destroyed && go.activeInHierarchy) go.GetComponent<UI.Button>()?.onClick.Invoke();
+            if (Engine.IsLive(go)) go.GetComponent<UI.Button>()?.onClick.Invoke();
         });
     }
 }
