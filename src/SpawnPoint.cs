@@ -35,11 +35,11 @@ public class SpawnPoint : MonoBehaviour
 
         for (int i = 0; i < count; i++)
         {
-            int character = Random.Range(0, itemList.Count);
+            int itemIndex = Random.Range(0, itemList.Count);
             int dot = Random.Range(0, spawnPointsList.Count);
 
-            Instantiate(itemList[character], spawnPointsList[dot].transform.position, itemList[character].transform.rotation);
-            itemList.Remove(itemList[character]);
+            Instantiate(itemList[itemIndex], spawnPointsList[dot].transform.position, itemList[itemIndex].transform.rotation);
+            itemList.Remove(itemList[itemIndex]);
             spawnPointsList.Remove(spawnPointsList[dot]);
         }
     }
